@@ -386,6 +386,38 @@ namespace WinTimer {
 		
 			show();
 		}
+		private void btnStart_Click(object sender, System.EventArgs e) {
+
+			PlaySound( null, 0, 0 ); 
+			PlaySound(byKeypress, 0, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));
+
+			// Starting again after the alarm ends the flash and frees the top buttons.
+			if (TimerDone) {
+
+				AlienTimer.Enabled = false;
+				Invalidate();
+
+				btnClose.Enabled = true;
+				btnAbout.Enabled = true;
+
+				TimerDone = false;
+			}
+
+			// Stop keeps the remaining time in Hours, Minutes and Seconds, so Start resumes.
+			if (t.Enabled) {
+
+				t.Enabled = false;
+				btnStart.Text = "Start";
+			}
+			else {
+
+				Time = new TimeSpan(Hours, Minutes, Seconds);
+				StartTime = System.DateTime.Now;
+				t.Enabled = true;
+				btnStart.Text = "Stop";
+			}
+
+		}
 		private void btnClear_Click(object sender, System.EventArgs e) {
 		
 			// Stops the current sound first, including a looping buzzer.
