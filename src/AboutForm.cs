@@ -113,6 +113,18 @@ namespace WinTimer {
 		}
 
 
+		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e) {
+
+			base.OnMouseDown (e);
+
+			if (e.Button == MouseButtons.Left) {
+
+				Origin = new Point(Location.X - Control.MousePosition.X, Location.Y - Control.MousePosition.Y);
+
+			}
+
+		}
+
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e) {
 
 			base.OnMouseMove (e);

@@ -215,6 +215,19 @@ namespace WinTimer {
 			btnClr.Focus();
 		}
 
+		protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs e) {
+
+			base.OnMouseDown (e);
+
+			// The offset from the cursor to the window's corner, kept while dragging.
+			if (e.Button == MouseButtons.Left) {
+
+				Origin = new Point(Location.X - Control.MousePosition.X, Location.Y - Control.MousePosition.Y);
+
+			}
+
+		}
+
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e) {
 
 			base.OnMouseMove (e);

@@ -78,6 +78,14 @@ namespace WinTimer.Tests {
 			Click("btnAbout");
 		}
 
+		static void Drag(Form form) {
+			MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+			MethodInfo down = form.GetType().GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo move = form.GetType().GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance);
+			down.Invoke(form, new object[] { left });
+			move.Invoke(form, new object[] { left });
+		}
+
 		[Test]
 		public void StartsAtZeroWithStartDisabled() {
 			Assert.AreEqual("0:0:0", Shown());
@@ -197,6 +205,21 @@ namespace WinTimer.Tests {
 			Assert.IsTrue(Get<Button>(f, "btnClose").Enabled);
 			Assert.IsTrue(Get<Button>(f, "btnAbout").Enabled);
 			Assert.IsFalse(Get<bool>(f, "TimerDone"));
+		}
+
+		[Test]
+		public void DragKeepsTheGrabbedPointUnderThePointer() {
+			f.Location = new Point(30, 40);
+			Drag(f);
+			Assert.AreEqual(new Point(30, 40), f.Location);
+
+			Point before = Point.Empty, after = Point.Empty;
+			WhileAboutIsUp(delegate(Form about) {
+				before = about.Location;
+				Drag(about);
+				after = about.Location;
+			});
+			Assert.AreEqual(before, after);
 		}
 
 	}
