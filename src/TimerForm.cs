@@ -187,6 +187,11 @@ namespace WinTimer {
 			stream = assembly.GetManifestResourceStream(this.GetType(), "keypress.wav");
 			byKeypress = new byte[stream.Length];
 			stream.Read(byKeypress,0,(int)stream.Length);
+			stream.Close();
+
+			// SND_ASYNC reads the sound after PlaySound returns, so the GC must never move it.
+			GCHandle.Alloc(byBeep, GCHandleType.Pinned);
+			GCHandle.Alloc(byKeypress, GCHandleType.Pinned);
 
 			ToolTip ToolTipX = new ToolTip();
 			ToolTipX.SetToolTip(this.btnClose, "Hide");  
