@@ -442,6 +442,17 @@ namespace WinTimer {
 			PlaySound( null, 0, 0 ); 
 			PlaySound(byKeypress, 0, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));	
 			
+			// Clearing after the alarm also ends the flash and frees the top buttons.
+			if (TimerDone) {
+
+				AlienTimer.Enabled = false;
+
+				btnClose.Enabled = true;
+				btnAbout.Enabled = true;
+
+				TimerDone = false;
+			}
+
 			Hours = 0;
 			Minutes = 0;
 			Seconds = 0;
