@@ -37,6 +37,7 @@ namespace WinTimer  {
 			// gets a 35 px circle.
 			CirclePath.AddEllipse(2, 2, Width-3, Height-3); 
 			this.Region= new Region(CirclePath); 
+			CirclePath.Dispose();
 		}
 
 		protected override void OnMouseEnter(EventArgs e) {

@@ -621,6 +621,7 @@ namespace WinTimer {
 			dlgAbout.ShowDialog();				
 			
 			Location = dlgAbout.Location;
+			dlgAbout.Dispose();
 
 			hidden();
 
