@@ -409,16 +409,10 @@ namespace WinTimer {
 			PlaySound( null, 0, 0 ); 
 			PlaySound(byKeypress, 0, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));
 
-			// Starting again after the alarm ends the flash and frees the top buttons.
+			// Starting again after the alarm ends it.
 			if (TimerDone) {
 
-				AlienTimer.Enabled = false;
-				Invalidate();
-
-				btnClose.Enabled = true;
-				btnAbout.Enabled = true;
-
-				TimerDone = false;
+				EndAlarm();
 			}
 
 			// Stop keeps the remaining time in Hours, Minutes and Seconds, so Start resumes.
@@ -442,15 +436,10 @@ namespace WinTimer {
 			PlaySound( null, 0, 0 ); 
 			PlaySound(byKeypress, 0, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC));	
 			
-			// Clearing after the alarm also ends the flash and frees the top buttons.
+			// Clearing after the alarm also ends it.
 			if (TimerDone) {
 
-				AlienTimer.Enabled = false;
-
-				btnClose.Enabled = true;
-				btnAbout.Enabled = true;
-
-				TimerDone = false;
+				EndAlarm();
 			}
 
 			Hours = 0;
@@ -601,6 +590,20 @@ namespace WinTimer {
 		}
 
 		
+		/// <summary>
+		/// Ends the alarm: stops the flash, repaints and frees the top buttons.
+		/// </summary>
+		private void EndAlarm() {
+
+			AlienTimer.Enabled = false;
+			Invalidate();
+
+			btnClose.Enabled = true;
+			btnAbout.Enabled = true;
+
+			TimerDone = false;
+		}
+
 		private void MenuHide_Click(object sender, System.EventArgs e) {
 			
 			show();
