@@ -361,11 +361,11 @@ namespace WinTimer {
 
 			TimerForm f = new TimerForm();
 
-			// With "hidden", show() sends the app to the tray. Run() without a form keeps the loop
-			// alive until Application.Exit.
+			// With "hidden", HideToTray() sends the app to the tray. Run() without a form keeps the
+			// loop alive until Application.Exit.
 			if ((args.Length > 0) && (args[0] == "hidden")) {
 
-				f.show();
+				f.HideToTray();
 				Application.Run();
 
 			}
@@ -402,7 +402,7 @@ namespace WinTimer {
 
 		private void btnClose_Click(object sender, System.EventArgs e) {
 		
-			show();
+			HideToTray();
 		}
 		private void btnStart_Click(object sender, System.EventArgs e) {
 
@@ -526,7 +526,7 @@ namespace WinTimer {
 				btnAbout.Enabled = false;
 
 				// Brings the window back from the tray so the alarm is seen.
-				hidden();
+				ShowFromTray();
 			
 				TimerDone = true;
 
@@ -559,15 +559,15 @@ namespace WinTimer {
 
 		private void sysTray_DoubleClick(object sender, System.EventArgs e) {
 		
-			hidden();
+			ShowFromTray();
 		}
 		
 		
 		/// <summary>
-		/// Shows the window and the Hide item. show() does the reverse, so Show and Hide are never
-		/// visible together.
+		/// Shows the window and the Hide item. HideToTray() does the reverse, so Show and Hide are
+		/// never visible together.
 		/// </summary>
-		private void hidden() {
+		private void ShowFromTray() {
 
 			sysTray.Visible = false;
 			MenuShow.Visible =false;
@@ -578,7 +578,7 @@ namespace WinTimer {
 
 		}
 
-		private void show() {
+		private void HideToTray() {
 
 			sysTray.Visible = true;
 			MenuShow.Visible = true;
@@ -606,11 +606,11 @@ namespace WinTimer {
 
 		private void MenuHide_Click(object sender, System.EventArgs e) {
 			
-			show();
+			HideToTray();
 		}
 		private void MenuShow_Click(object sender, System.EventArgs e) {
 		
-			hidden();
+			ShowFromTray();
 		}
 
 		private void ShowAbout(){
@@ -619,14 +619,14 @@ namespace WinTimer {
 			// dialog was dragged.
 			AboutForm dlgAbout = new AboutForm(Location);
 					
-			show();
+			HideToTray();
 			
 			dlgAbout.ShowDialog();				
 			
 			Location = dlgAbout.Location;
 			dlgAbout.Dispose();
 
-			hidden();
+			ShowFromTray();
 
 		}
 
