@@ -68,7 +68,7 @@ namespace WinTimer {
 		/// handlers may touch controls.
 		/// </summary>
 		System.Timers.Timer t;
-		System.Windows.Forms.Button btnClose;
+		System.Windows.Forms.Button btnHide;
 		System.Windows.Forms.Button btnAbout;
 		RoundButton btnStart;
 		RoundButton btnClr;
@@ -194,7 +194,7 @@ namespace WinTimer {
 			GCHandle.Alloc(byKeypress, GCHandleType.Pinned);
 
 			ToolTip ToolTipX = new ToolTip();
-			ToolTipX.SetToolTip(this.btnClose, "Hide");  
+			ToolTipX.SetToolTip(this.btnHide, "Hide");  
 			ToolTipX.SetToolTip(this.btnAbout, "About");  
 			ToolTipX.SetToolTip(this.btnStart, "Start/Stop");  
 			ToolTipX.SetToolTip(this.btnClr, "Clear");  
@@ -262,7 +262,7 @@ namespace WinTimer {
 			components = new System.ComponentModel.Container();
 
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(TimerForm));
-			this.btnClose = new System.Windows.Forms.Button();
+			this.btnHide = new System.Windows.Forms.Button();
 			this.t = new System.Timers.Timer();
 			this.btnAbout = new System.Windows.Forms.Button();
 			this.sysTray = new System.Windows.Forms.NotifyIcon(this.components);
@@ -277,17 +277,17 @@ namespace WinTimer {
 			((System.ComponentModel.ISupportInitialize)(this.t)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.AlienTimer)).BeginInit();
 			this.SuspendLayout();
-			this.btnClose.BackColor = System.Drawing.Color.LightSeaGreen;
-			this.btnClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.btnClose.ForeColor = System.Drawing.Color.White;
-			this.btnClose.Location = new System.Drawing.Point(198, 2);
-			this.btnClose.Name = "btnClose";
-			this.btnClose.Size = new System.Drawing.Size(20, 20);
-			this.btnClose.TabIndex = 0;
-			this.btnClose.TabStop = false;
-			this.btnClose.Text = "H";
-			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+			this.btnHide.BackColor = System.Drawing.Color.LightSeaGreen;
+			this.btnHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.btnHide.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.btnHide.ForeColor = System.Drawing.Color.White;
+			this.btnHide.Location = new System.Drawing.Point(198, 2);
+			this.btnHide.Name = "btnClose";
+			this.btnHide.Size = new System.Drawing.Size(20, 20);
+			this.btnHide.TabIndex = 0;
+			this.btnHide.TabStop = false;
+			this.btnHide.Text = "H";
+			this.btnHide.Click += new System.EventHandler(this.btnHide_Click);
 			this.t.Interval = 1000;
 			this.t.SynchronizingObject = this;
 			this.t.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimer);
@@ -341,7 +341,7 @@ namespace WinTimer {
 			this.ClientSize = new System.Drawing.Size(221, 127);
 			this.ContextMenu = this.sysMenu;
 			this.Controls.Add(this.btnAbout);
-			this.Controls.Add(this.btnClose);
+			this.Controls.Add(this.btnHide);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.Name = "WinTimer";
@@ -400,7 +400,7 @@ namespace WinTimer {
 
 		}
 
-		private void btnClose_Click(object sender, System.EventArgs e) {
+		private void btnHide_Click(object sender, System.EventArgs e) {
 		
 			HideToTray();
 		}
@@ -522,7 +522,7 @@ namespace WinTimer {
 				btnStart.Enabled = false;
 				btnStart.BackColor = Color.LightGray;
 
-				btnClose.Enabled = false;
+				btnHide.Enabled = false;
 				btnAbout.Enabled = false;
 
 				// Brings the window back from the tray so the alarm is seen.
@@ -598,7 +598,7 @@ namespace WinTimer {
 			AlienTimer.Enabled = false;
 			Invalidate();
 
-			btnClose.Enabled = true;
+			btnHide.Enabled = true;
 			btnAbout.Enabled = true;
 
 			TimerDone = false;

@@ -120,7 +120,7 @@ namespace WinTimer.Tests {
 
 		[Test]
 		public void HideAndShowSwapWindowAndTrayIcon() {
-			foreach (string hide in new string[] { "btnClose", "MenuHide" }) {
+			foreach (string hide in new string[] { "btnHide", "MenuHide" }) {
 				Click(hide);
 				Assert.IsFalse(f.Visible, hide);
 				Assert.IsTrue(Get<NotifyIcon>(f, "sysTray").Visible, hide);
@@ -153,7 +153,7 @@ namespace WinTimer.Tests {
 
 		[Test]
 		public void ExitHidesTrayIconAndClosesWindow() {
-			Click("btnClose");
+			Click("btnHide");
 			Click("MenuExit");
 			Assert.IsFalse(Get<NotifyIcon>(f, "sysTray").Visible);
 			Assert.IsTrue(f.IsDisposed);
@@ -170,7 +170,7 @@ namespace WinTimer.Tests {
 			Assert.AreEqual("0:0:0", Shown());
 			Assert.IsFalse(Get<RoundButton>(f, "btnStart").Enabled);
 			Assert.AreEqual("Start", Get<RoundButton>(f, "btnStart").Text);
-			Assert.IsFalse(Get<Button>(f, "btnClose").Enabled);
+			Assert.IsFalse(Get<Button>(f, "btnHide").Enabled);
 			Assert.IsFalse(Get<Button>(f, "btnAbout").Enabled);
 			Assert.IsTrue(Get<System.Timers.Timer>(f, "AlienTimer").Enabled);
 		}
@@ -202,7 +202,7 @@ namespace WinTimer.Tests {
 			Click("btnSecond");
 			Click("btnStart");
 			Assert.IsFalse(Get<System.Timers.Timer>(f, "AlienTimer").Enabled);
-			Assert.IsTrue(Get<Button>(f, "btnClose").Enabled);
+			Assert.IsTrue(Get<Button>(f, "btnHide").Enabled);
 			Assert.IsTrue(Get<Button>(f, "btnAbout").Enabled);
 			Assert.IsFalse(Get<bool>(f, "TimerDone"));
 		}
