@@ -64,10 +64,10 @@ namespace WinTimer {
 		};
 
 		/// <summary>
-		/// t ticks every 1000 ms. SynchronizingObject = this raises Elapsed on the UI thread, so
-		/// handlers may touch controls.
+		/// CountdownTimer ticks every 1000 ms. SynchronizingObject = this raises Elapsed on the UI
+		/// thread, so handlers may touch controls.
 		/// </summary>
-		System.Timers.Timer t;
+		System.Timers.Timer CountdownTimer;
 		System.Windows.Forms.Button btnHide;
 		System.Windows.Forms.Button btnAbout;
 		RoundButton btnStart;
@@ -86,15 +86,15 @@ namespace WinTimer {
 		private System.ComponentModel.IContainer components;
 
 		/// <summary>
-		/// Created in OnLoad. Alien uses it to draw the flash outside OnPaint.
+		/// Created in OnLoad. Flash uses it to draw the flash outside OnPaint.
 		/// </summary>
 		Graphics g;
-		Brush Aliencolor = new SolidBrush(Color.FromArgb(0, 254, 254));
+		Brush FlashBrush = new SolidBrush(Color.FromArgb(0, 254, 254));
 		/// <summary>
-		/// Flips every Alien tick to pick the flash phase.
+		/// Flips every FlashTimer tick to pick the flash phase.
 		/// </summary>
 		bool Mask;
-		System.Timers.Timer AlienTimer;
+		System.Timers.Timer FlashTimer;
 		bool TimerDone = false;
 
 		public TimerForm( ){
@@ -203,8 +203,8 @@ namespace WinTimer {
 			ToolTipX.SetToolTip(this.btnSecond, "Increment Second");  
 
 			// Start stays disabled until H, M or S sets a value.
-			AlienTimer.Enabled = false;
-			t.Enabled = false;
+			FlashTimer.Enabled = false;
+			CountdownTimer.Enabled = false;
 			btnStart.Enabled = false;
 
 			// The tray icon is on after InitializeComponent. It is hidden again while the window
@@ -263,7 +263,7 @@ namespace WinTimer {
 
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(TimerForm));
 			this.btnHide = new System.Windows.Forms.Button();
-			this.t = new System.Timers.Timer();
+			this.CountdownTimer = new System.Timers.Timer();
 			this.btnAbout = new System.Windows.Forms.Button();
 			this.sysTray = new System.Windows.Forms.NotifyIcon(this.components);
 			this.sysMenu = new System.Windows.Forms.ContextMenu();
@@ -273,9 +273,9 @@ namespace WinTimer {
 			this.MenuAbout = new System.Windows.Forms.MenuItem();
 			this.MenuExit = new System.Windows.Forms.MenuItem();
 
-			this.AlienTimer = new System.Timers.Timer();
-			((System.ComponentModel.ISupportInitialize)(this.t)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.AlienTimer)).BeginInit();
+			this.FlashTimer = new System.Timers.Timer();
+			((System.ComponentModel.ISupportInitialize)(this.CountdownTimer)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.FlashTimer)).BeginInit();
 			this.SuspendLayout();
 			this.btnHide.BackColor = System.Drawing.Color.LightSeaGreen;
 			this.btnHide.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -288,9 +288,9 @@ namespace WinTimer {
 			this.btnHide.TabStop = false;
 			this.btnHide.Text = "H";
 			this.btnHide.Click += new System.EventHandler(this.btnHide_Click);
-			this.t.Interval = 1000;
-			this.t.SynchronizingObject = this;
-			this.t.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimer);
+			this.CountdownTimer.Interval = 1000;
+			this.CountdownTimer.SynchronizingObject = this;
+			this.CountdownTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimer);
 			this.btnAbout.BackColor = System.Drawing.Color.LightSeaGreen;
 			this.btnAbout.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.btnAbout.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)), System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -333,9 +333,9 @@ namespace WinTimer {
 			this.MenuExit.Text = "Exit";
 			this.MenuExit.Click += new System.EventHandler(this.MenuExit_Click);
 
-			this.AlienTimer.Interval = 500;
-			this.AlienTimer.SynchronizingObject = this;
-			this.AlienTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.Alien);
+			this.FlashTimer.Interval = 500;
+			this.FlashTimer.SynchronizingObject = this;
+			this.FlashTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.Flash);
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
 			this.ClientSize = new System.Drawing.Size(221, 127);
@@ -347,8 +347,8 @@ namespace WinTimer {
 			this.Name = "WinTimer";
 			this.ShowInTaskbar = false;
 			this.TopMost = true;
-			((System.ComponentModel.ISupportInitialize)(this.t)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.AlienTimer)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.CountdownTimer)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.FlashTimer)).EndInit();
 			this.ResumeLayout(false);
 
 		}
@@ -416,16 +416,16 @@ namespace WinTimer {
 			}
 
 			// Stop keeps the remaining time in Hours, Minutes and Seconds, so Start resumes.
-			if (t.Enabled) {
+			if (CountdownTimer.Enabled) {
 
-				t.Enabled = false;
+				CountdownTimer.Enabled = false;
 				btnStart.Text = "Start";
 			}
 			else {
 
 				Time = new TimeSpan(Hours, Minutes, Seconds);
 				StartTime = System.DateTime.Now;
-				t.Enabled = true;
+				CountdownTimer.Enabled = true;
 				btnStart.Text = "Stop";
 			}
 
@@ -445,7 +445,7 @@ namespace WinTimer {
 			Hours = 0;
 			Minutes = 0;
 			Seconds = 0;
-			t.Enabled = false;
+			CountdownTimer.Enabled = false;
 			btnStart.Enabled = false;
 			Invalidate();
 			
@@ -512,7 +512,7 @@ namespace WinTimer {
 			// shown negative.
 			if (TimePassed.Ticks <= 0) {
 			
-				t.Enabled = false;	
+				CountdownTimer.Enabled = false;	
 
 				Hours = 0;
 				Minutes = 0;
@@ -534,7 +534,7 @@ namespace WinTimer {
 				// it.
 				PlaySound(byBeep, 0, (uint)(PlaySoundFlags.SND_MEMORY | PlaySoundFlags.SND_ASYNC | PlaySoundFlags.SND_LOOP));			
 				
-				AlienTimer.Enabled = true;
+				FlashTimer.Enabled = true;
 
 			}
 
@@ -595,7 +595,7 @@ namespace WinTimer {
 		/// </summary>
 		private void EndAlarm() {
 
-			AlienTimer.Enabled = false;
+			FlashTimer.Enabled = false;
 			Invalidate();
 
 			btnHide.Enabled = true;
@@ -634,13 +634,13 @@ namespace WinTimer {
 		/// Every 500 ms this alternates a cyan fill over the label and digit band with a normal
 		/// repaint. The result is a 1 Hz flash.
 		/// </summary>
-		private void Alien(object sender, System.Timers.ElapsedEventArgs e) {
+		private void Flash(object sender, System.Timers.ElapsedEventArgs e) {
 				
 			if (Mask == true) {
 				Invalidate();
 			}
 			else {
-				g.FillRectangle(Aliencolor, 2,28 , Width-4,54 );
+				g.FillRectangle(FlashBrush, 2,28 , Width-4,54 );
 			}
 			
 			Mask = !Mask; 

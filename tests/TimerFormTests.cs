@@ -23,8 +23,8 @@ namespace WinTimer.Tests {
 
 		[TearDown]
 		public void Close() {
-			Get<System.Timers.Timer>(f, "t").Enabled = false;
-			Get<System.Timers.Timer>(f, "AlienTimer").Enabled = false;
+			Get<System.Timers.Timer>(f, "CountdownTimer").Enabled = false;
+			Get<System.Timers.Timer>(f, "FlashTimer").Enabled = false;
 			f.Dispose();
 		}
 
@@ -172,7 +172,7 @@ namespace WinTimer.Tests {
 			Assert.AreEqual("Start", Get<RoundButton>(f, "btnStart").Text);
 			Assert.IsFalse(Get<Button>(f, "btnHide").Enabled);
 			Assert.IsFalse(Get<Button>(f, "btnAbout").Enabled);
-			Assert.IsTrue(Get<System.Timers.Timer>(f, "AlienTimer").Enabled);
+			Assert.IsTrue(Get<System.Timers.Timer>(f, "FlashTimer").Enabled);
 		}
 
 		[Test]
@@ -201,7 +201,7 @@ namespace WinTimer.Tests {
 			Pump(5000, () => Get<bool>(f, "TimerDone"));
 			Click("btnSecond");
 			Click("btnStart");
-			Assert.IsFalse(Get<System.Timers.Timer>(f, "AlienTimer").Enabled);
+			Assert.IsFalse(Get<System.Timers.Timer>(f, "FlashTimer").Enabled);
 			Assert.IsTrue(Get<Button>(f, "btnHide").Enabled);
 			Assert.IsTrue(Get<Button>(f, "btnAbout").Enabled);
 			Assert.IsFalse(Get<bool>(f, "TimerDone"));
