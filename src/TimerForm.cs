@@ -26,7 +26,7 @@ namespace WinTimer {
 		/// or skipped ticks therefore never add up to drift.
 		/// </summary>
 		DateTime StartTime;
-		TimeSpan TimePassed;
+		TimeSpan TimeLeft;
 		TimeSpan Time;
 
 		Font TimeFont = new Font("Times New Roman", 36, FontStyle.Bold);
@@ -500,17 +500,16 @@ namespace WinTimer {
 		private void OnTimer(object sender, System.Timers.ElapsedEventArgs e) {
 
 			// Example: Time 1:30, 40 s elapsed, so 50 s remain, giving 00:00:50.
-			TimePassed = (System.DateTime.Now - StartTime);
-			TimePassed = Time - TimePassed;	
+			TimeLeft = Time - (System.DateTime.Now - StartTime);
 	
 			// TotalHours is truncated, so 25 h shows as 25 rather than wrapping like .Hours.
-			Hours = (int)TimePassed.TotalHours;
-			Minutes = TimePassed.Minutes;
-			Seconds = TimePassed.Seconds;
+			Hours = (int)TimeLeft.TotalHours;
+			Minutes = TimeLeft.Minutes;
+			Seconds = TimeLeft.Seconds;
 	
 			// The last tick can land slightly past zero, so the fields are forced to 0 rather than
 			// shown negative.
-			if (TimePassed.Ticks <= 0) {
+			if (TimeLeft.Ticks <= 0) {
 			
 				CountdownTimer.Enabled = false;	
 
