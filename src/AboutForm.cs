@@ -77,7 +77,7 @@ namespace WinTimer {
 			this.llWebPage.TabIndex = 3;
 			this.llWebPage.TabStop = true;
 			this.llWebPage.Text = "http://www.timer-vendor.example";
-			this.llWebPage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LinkLabel1_LinkClicked);
+			this.llWebPage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llWebPage_LinkClicked);
 			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(175, 136);
 			this.btnOK.Name = "button1";
@@ -140,7 +140,7 @@ namespace WinTimer {
 			}
 
 		}
-		private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+		private void llWebPage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 
 			// The link text is the URL handed to the shell.
 			Process.Start(llWebPage.Text);
