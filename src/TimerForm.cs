@@ -388,7 +388,7 @@ namespace WinTimer {
 
 			string Title;
 				
-			Title = "Hour" + "  " + "Minute" + " " + "Second";
+			Title = "Hour  Minute Second";
 
 			e.Graphics.DrawString(Title, LabelFont,
 								  Brushes.Black,
